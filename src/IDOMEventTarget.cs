@@ -1,0 +1,8 @@
+namespace WebKit {
+
+	/// <summary>
+	/// A target of DOM events: a node, a window, or a native target held by DOMEventTargetAdapter.
+	/// </summary>
+	public interface IDOMEventTarget {
+	}
+}
