@@ -1,6 +1,5 @@
 namespace WebKit.Tests {
 
-	using System;
 	using Xunit;
 
 	public class BrowserTests {
@@ -77,7 +76,7 @@ namespace WebKit.Tests {
 			Assert.Null (source.WebFrame);
 			Assert.IsType<WebResource> (source.MainResource);
 			Host.Append (source, Host.New<WebResource> (WebResource.GType));
-			Assert.NotEqual (IntPtr.Zero, source.Subresources.Handle);
+			Assert.IsType<GLib.List> (source.Subresources);
 			WebDataSource empty = new WebDataSource ();
 			Assert.Null (empty.Request);
 			Assert.Null (empty.InitialRequest);

@@ -76,15 +76,12 @@ namespace GLib {
 	}
 
 	/// <summary>
-	/// A native GList, wrapped as it is.
+	/// A native GList; the wrappers only hand it on.
 	/// </summary>
 	public class List {
 		public List (IntPtr list)
 		{
-			Handle = list;
 		}
-
-		public IntPtr Handle { get; }
 	}
 
 	public static class GString {

@@ -503,12 +503,7 @@ webkit_dom_document_create_element (gpointer o, const char *tag, GError **error)
 gpointer
 webkit_dom_document_create_element_ns (gpointer o, const char *ns, const char *name, GError **error)
 {
-	gpointer e;
-	if (!valid_qualified_name (ns, name, error))
-		return NULL;
-	e = element (name, !g_strcmp0 (ns, XHTML));
-	set (e, "namespace_uri", ns);
-	return e;
+	return valid_qualified_name (ns, name, error) ? element (name, !g_strcmp0 (ns, XHTML)) : NULL;
 }
 
 static gpointer
@@ -602,9 +597,7 @@ gpointer
 webkit_dom_document_create_touch (gpointer o, gpointer window, gpointer target, glong identifier, glong page_x, glong page_y,
 	glong screen_x, glong screen_y, glong radius_x, glong radius_y, gfloat rotation_angle, gfloat force, GError **error)
 {
-	gpointer touch = make (webkit_dom_touch_get_type ());
-	set_num (touch, "identifier", identifier);
-	return touch;
+	return make (webkit_dom_touch_get_type ());
 }
 
 /* A new node of the same type with a copy of its values, and of its children when deep. */
@@ -682,12 +675,9 @@ gpointer
 webkit_dom_document_evaluate (gpointer o, const char *expression, gpointer context, gpointer resolver, gushort type,
 	gpointer in_result, GError **error)
 {
-	gpointer result;
 	if (!valid_expression (expression, error))
 		return NULL;
-	result = in_result ? in_result : make (webkit_dom_xpath_result_get_type ());
-	set (result, "expression", expression);
-	return result;
+	return in_result ? in_result : make (webkit_dom_xpath_result_get_type ());
 }
 
 gpointer
