@@ -1509,71 +1509,29 @@ webkit_dom_text_track_cue_set_line (gpointer o, glong line, GError **error)
 		set_num (o, "line", line);
 }
 
-static void
-set_percent (gpointer o, const char *name, glong value, GError **error)
-{
-	if (value < 0 || value > 100)
-		fail (error, INDEX_SIZE_ERR);
-	else
-		set_num (o, name, value);
-}
-
-glong
-webkit_dom_text_track_cue_get_position (gpointer o)
-{
-	return num (o, "position", 50);
-}
-
-void
-webkit_dom_text_track_cue_set_position (gpointer o, glong position, GError **error)
-{
-	set_percent (o, "position", position, error);
-}
-
-glong
-webkit_dom_text_track_cue_get_size (gpointer o)
-{
-	return num (o, "size", 100);
-}
-
-void
-webkit_dom_text_track_cue_set_size (gpointer o, glong size, GError **error)
-{
-	set_percent (o, "size", size, error);
-}
-
-static void
-set_time (gpointer o, const char *name, double time, GError **error)
-{
-	if (time < 0 || !isfinite (time))
-		fail (error, INDEX_SIZE_ERR);
-	else
-		set_dbl (o, name, time);
-}
-
-double
-webkit_dom_text_track_cue_get_start_time (gpointer o)
-{
-	return dbl (o, "start_time", 0);
-}
-
-void
-webkit_dom_text_track_cue_set_start_time (gpointer o, double time, GError **error)
-{
-	set_time (o, "start_time", time, error);
-}
-
-double
-webkit_dom_text_track_cue_get_end_time (gpointer o)
-{
-	return dbl (o, "end_time", 0);
-}
-
-void
-webkit_dom_text_track_cue_set_end_time (gpointer o, double time, GError **error)
-{
-	set_time (o, "end_time", time, error);
-}
+/* Position and size are percentages; a start or end time is finite and not negative. */
+#define PERCENT(name, fallback) \
+	glong webkit_dom_text_track_cue_get_##name (gpointer o) { return num (o, #name, fallback); } \
+	void webkit_dom_text_track_cue_set_##name (gpointer o, glong v, GError **error) \
+	{ \
+		if (v < 0 || v > 100) \
+			fail (error, INDEX_SIZE_ERR); \
+		else \
+			set_num (o, #name, v); \
+	}
+#define TIME(name) \
+	double webkit_dom_text_track_cue_get_##name (gpointer o) { return dbl (o, #name, 0); } \
+	void webkit_dom_text_track_cue_set_##name (gpointer o, double v, GError **error) \
+	{ \
+		if (v < 0 || !isfinite (v)) \
+			fail (error, INDEX_SIZE_ERR); \
+		else \
+			set_dbl (o, #name, v); \
+	}
+PERCENT (position, 50)
+PERCENT (size, 100)
+TIME (start_time)
+TIME (end_time)
 
 gchar *
 webkit_dom_text_track_cue_get_align (gpointer o)
