@@ -468,6 +468,8 @@ query (gpointer root, const char *text, gboolean all, GError **error)
 #define DOUBLE(prefix, name, fallback) \
 	double prefix##_get_##name (gpointer o) { return dbl (o, #name, fallback); } \
 	void prefix##_set_##name (gpointer o, double v) { set_dbl (o, #name, v); }
+#define STORED(fn, name) const gchar *fn (gpointer o) { return val (o, name); }
+#define SIZE(fn, name) guint64 fn (gpointer o) { return val (o, name) ? g_ascii_strtoull (val (o, name), NULL, 10) : 0; }
 #define OBJ(fn, name, type) gpointer fn (gpointer o) { return obj (o, name, type##_get_type ()); }
 
 /* ---- Host calls: the host's part, for the tests and the example ---- */
@@ -680,22 +682,25 @@ webkit_dom_document_evaluate (gpointer o, const char *expression, gpointer conte
 	return in_result ? in_result : make (webkit_dom_xpath_result_get_type ());
 }
 
+/* A traversal object over root; a NULL root is NOT_SUPPORTED_ERR. */
+static gpointer
+traversal (gpointer root, GType type, GError **error)
+{
+	return root ? make (type) : (fail (error, NOT_SUPPORTED_ERR), NULL);
+}
+
 gpointer
 webkit_dom_document_create_node_iterator (gpointer o, gpointer root, gulong what_to_show, gpointer filter, gboolean expand,
 	GError **error)
 {
-	if (!root)
-		return fail (error, NOT_SUPPORTED_ERR), NULL;
-	return make (webkit_dom_node_iterator_get_type ());
+	return traversal (root, webkit_dom_node_iterator_get_type (), error);
 }
 
 gpointer
 webkit_dom_document_create_tree_walker (gpointer o, gpointer root, gulong what_to_show, gpointer filter, gboolean expand,
 	GError **error)
 {
-	if (!root)
-		return fail (error, NOT_SUPPORTED_ERR), NULL;
-	return make (webkit_dom_tree_walker_get_type ());
+	return traversal (root, webkit_dom_tree_walker_get_type (), error);
 }
 
 gpointer
@@ -1573,41 +1578,13 @@ webkit_dom_text_track_cue_get_cue_as_html (gpointer o)
 	return fragment;
 }
 
-gulong
-webkit_dom_text_track_cue_list_get_length (gpointer o)
-{
-	return length (o);
-}
-
-gpointer
-webkit_dom_text_track_cue_list_item (gpointer o, gulong index)
-{
-	return item (o, index);
-}
-
-gpointer
-webkit_dom_text_track_cue_list_get_cue_by_id (gpointer o, const char *id)
-{
-	return by_id (o, id);
-}
-
-gulong
-webkit_dom_text_track_list_get_length (gpointer o)
-{
-	return length (o);
-}
-
-gpointer
-webkit_dom_text_track_list_item (gpointer o, gulong index)
-{
-	return item (o, index);
-}
-
-gpointer
-webkit_dom_text_track_list_get_track_by_id (gpointer o, const char *id)
-{
-	return by_id (o, id);
-}
+/* A cue or track list: its length, an item by index (NULL past the end), and by its id. */
+#define LIST(prefix, by_id_fn) \
+	gulong prefix##_get_length (gpointer o) { return length (o); } \
+	gpointer prefix##_item (gpointer o, gulong index) { return item (o, index); } \
+	gpointer by_id_fn (gpointer o, const char *id) { return by_id (o, id); }
+LIST (webkit_dom_text_track_cue_list, webkit_dom_text_track_cue_list_get_cue_by_id)
+LIST (webkit_dom_text_track_list, webkit_dom_text_track_list_get_track_by_id)
 
 /* ---- Web data source and web database: their text getters hand back the stored text ---- */
 
@@ -1657,17 +1634,8 @@ webkit_web_data_source_get_data (gpointer o)
 	return g_string_assign (data, val (o, "data") ? val (o, "data") : "");
 }
 
-const gchar *
-webkit_web_data_source_get_encoding (gpointer o)
-{
-	return val (o, "encoding");
-}
-
-const gchar *
-webkit_web_data_source_get_unreachable_uri (gpointer o)
-{
-	return val (o, "unreachable_uri");
-}
+STORED (webkit_web_data_source_get_encoding, "encoding")
+STORED (webkit_web_data_source_get_unreachable_uri, "unreachable_uri")
 
 GET_FLAG (webkit_web_data_source_is_loading, "is_loading")
 OBJ (webkit_web_data_source_get_main_resource, "main_resource", webkit_web_resource)
@@ -1688,35 +1656,11 @@ webkit_web_data_source_get_subresources (gpointer o)
 	return list;
 }
 
-const gchar *
-webkit_web_database_get_name (gpointer o)
-{
-	return val (o, "name");
-}
-
-const gchar *
-webkit_web_database_get_display_name (gpointer o)
-{
-	return val (o, "display_name");
-}
-
-const gchar *
-webkit_web_database_get_filename (gpointer o)
-{
-	return val (o, "filename");
-}
-
-guint64
-webkit_web_database_get_expected_size (gpointer o)
-{
-	return g_ascii_strtoull (val (o, "expected_size") ? val (o, "expected_size") : "0", NULL, 10);
-}
-
-guint64
-webkit_web_database_get_size (gpointer o)
-{
-	return g_ascii_strtoull (val (o, "size") ? val (o, "size") : "0", NULL, 10);
-}
+STORED (webkit_web_database_get_name, "name")
+STORED (webkit_web_database_get_display_name, "display_name")
+STORED (webkit_web_database_get_filename, "filename")
+SIZE (webkit_web_database_get_expected_size, "expected_size")
+SIZE (webkit_web_database_get_size, "size")
 
 OBJ (webkit_web_database_get_security_origin, "security_origin", webkit_security_origin)
 
