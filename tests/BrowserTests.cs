@@ -1,5 +1,6 @@
 namespace WebKit.Tests {
 
+	using System.Linq;
 	using Xunit;
 
 	public class BrowserTests {
@@ -73,13 +74,20 @@ namespace WebKit.Tests {
 			Assert.Equal ("UTF-8", source.Encoding);
 			Assert.False (source.IsLoading);
 			Assert.Null (source.UnreachableUri);
-			Assert.Null (source.WebFrame);
 			Assert.IsType<WebResource> (source.MainResource);
-			Host.Append (source, Host.New<WebResource> (WebResource.GType));
-			Assert.IsType<GLib.List> (source.Subresources);
+			WebResource first = Host.New<WebResource> (WebResource.GType), second = Host.New<WebResource> (WebResource.GType);
+			Host.Append (source, first, second);
+			GLib.List subresources = source.Subresources;
+			Assert.Equal (2, subresources.Count);
+			Assert.Collection (subresources.Cast<object> (), r => Assert.Same (first, r), r => Assert.Same (second, r));
+			WebFrame frame = Host.New<WebFrame> (WebFrame.GType);
+			Host.Append (frame, source);
+			Assert.Same (frame, source.WebFrame);
 			WebDataSource empty = new WebDataSource ();
 			Assert.Null (empty.Request);
 			Assert.Null (empty.InitialRequest);
+			Assert.Null (empty.WebFrame);
+			Assert.Empty (empty.Subresources);
 			Assert.Equal ("", empty.Data);
 		}
 

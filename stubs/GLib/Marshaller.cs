@@ -76,11 +76,27 @@ namespace GLib {
 	}
 
 	/// <summary>
-	/// A native GList; the wrappers only hand it on.
+	/// A native GList's items, read when it is made, each the wrapper of its object.
 	/// </summary>
-	public class List {
+	public class List : System.Collections.IEnumerable {
+		readonly System.Collections.Generic.List<Object> items = new System.Collections.Generic.List<Object> ();
+
 		public List (IntPtr list)
 		{
+			// GList: data, next, prev.
+			for (IntPtr link = list; link != IntPtr.Zero; link = Marshal.ReadIntPtr (link, IntPtr.Size))
+				items.Add (Object.GetObject (Marshal.ReadIntPtr (link)));
+		}
+
+		public int Count {
+			get {
+				return items.Count;
+			}
+		}
+
+		public System.Collections.IEnumerator GetEnumerator ()
+		{
+			return items.GetEnumerator ();
 		}
 	}
 

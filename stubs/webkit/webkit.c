@@ -273,6 +273,8 @@ append (gpointer parent, gpointer child)
 			g_ptr_array_remove (st (c->parent)->items, child);
 		c->parent = parent;
 	}
+	if (IS (parent, webkit_web_frame) && IS (child, webkit_web_data_source))
+		st (child)->parent = parent;
 	g_ptr_array_add (st (parent)->items, child);
 }
 
@@ -1643,7 +1645,7 @@ OBJ (webkit_web_data_source_get_main_resource, "main_resource", webkit_web_resou
 gpointer
 webkit_web_data_source_get_web_frame (gpointer o)
 {
-	return NULL;
+	return st (o)->parent;
 }
 
 GList *
