@@ -1264,16 +1264,24 @@ media (gpointer o)
 	return list;
 }
 
-/* Stores the media joined with ", " and frees the list. */
-static void
-set_media (gpointer o, GPtrArray *list)
+/* The media joined with ", "; frees the list. */
+static char *
+joined (GPtrArray *list)
 {
 	char *text;
 	g_ptr_array_add (list, NULL);
 	text = g_strjoinv (", ", (char **) list->pdata);
+	g_ptr_array_unref (list);
+	return text;
+}
+
+/* Stores the media joined with ", " and frees the list. */
+static void
+set_media (gpointer o, GPtrArray *list)
+{
+	char *text = joined (list);
 	set (o, "media_text", text);
 	g_free (text);
-	g_ptr_array_unref (list);
 }
 
 static gint
@@ -1288,12 +1296,7 @@ find_medium (GPtrArray *list, const char *medium)
 gchar *
 webkit_dom_media_list_get_media_text (gpointer o)
 {
-	GPtrArray *list = media (o);
-	gchar *text;
-	g_ptr_array_add (list, NULL);
-	text = g_strjoinv (", ", (char **) list->pdata);
-	g_ptr_array_unref (list);
-	return text;
+	return joined (media (o));
 }
 
 void
