@@ -78,7 +78,7 @@ namespace WebKit {
 			get {
 				// The native function returns a pointer-sized integer, which is widened to long
 				// here.
-				long raw_ret = webkit_dom_html_base_font_element_get_size(Handle);
+				long raw_ret = (long) webkit_dom_html_base_font_element_get_size(Handle);
 				long ret = raw_ret;
 				return ret;
 			}
