@@ -10,7 +10,7 @@ namespace WebKit {
 		/// Wraps the native application cache. It derives from DOMObject, not DOMNode, so its class
 		/// layout copies DOMObject's.
 		/// </summary>
-		static new GLib.AbiStruct _class_abi = null;
+		static GLib.AbiStruct _class_abi = null;
 		public static new GLib.AbiStruct class_abi {
 			get {
 				if (_class_abi == null)
@@ -64,7 +64,7 @@ namespace WebKit {
 			}
 		}
 
-		static new GLib.AbiStruct _abi_info = null;
+		static GLib.AbiStruct _abi_info = null;
 		public static new GLib.AbiStruct abi_info {
 			get {
 				if (_abi_info == null)

@@ -10,7 +10,7 @@ namespace WebKit {
 		/// Factory for documents, doctypes and style sheets. Its class layout copies DOMObject's
 		/// with no added fields.
 		/// </summary>
-		static new GLib.AbiStruct _class_abi = null;
+		static GLib.AbiStruct _class_abi = null;
 		public static new GLib.AbiStruct class_abi {
 			get {
 				if (_class_abi == null)
@@ -110,7 +110,7 @@ namespace WebKit {
 			return result;
 		}
 
-		static new GLib.AbiStruct _abi_info = null;
+		static GLib.AbiStruct _abi_info = null;
 		public static new GLib.AbiStruct abi_info {
 			get {
 				if (_abi_info == null)

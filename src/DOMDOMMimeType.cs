@@ -10,7 +10,7 @@ namespace WebKit {
 		/// Wraps a native MIME type entry. Its class layout copies DOMObject's, built once on first
 		/// access.
 		/// </summary>
-		static new GLib.AbiStruct _class_abi = null;
+		static GLib.AbiStruct _class_abi = null;
 		public static new GLib.AbiStruct class_abi {
 			get {
 				if (_class_abi == null)
@@ -80,7 +80,7 @@ namespace WebKit {
 			}
 		}
 
-		static new GLib.AbiStruct _abi_info = null;
+		static GLib.AbiStruct _abi_info = null;
 		public static new GLib.AbiStruct abi_info {
 			get {
 				if (_abi_info == null)

@@ -10,7 +10,7 @@ namespace WebKit {
 		/// Wraps a native document fragment. Its class layout copies DOMNode's fields unchanged, so
 		/// this type adds no class-level data of its own; the copy is built on first access.
 		/// </summary>
-		static new GLib.AbiStruct _class_abi = null;
+		static GLib.AbiStruct _class_abi = null;
 		public static new GLib.AbiStruct class_abi {
 			get {
 				if (_class_abi == null)
@@ -44,7 +44,7 @@ namespace WebKit {
 
 		private static d_webkit_dom_document_fragment_get_type webkit_dom_document_fragment_get_type = FuncLoader.LoadFunction<d_webkit_dom_document_fragment_get_type>(FuncLoader.GetProcAddress(GLibrary.Load(WebKit.Library.Webkit), "webkit_dom_document_fragment_get_type"));
 
-		static new GLib.AbiStruct _abi_info = null;
+		static GLib.AbiStruct _abi_info = null;
 		public static new GLib.AbiStruct abi_info {
 			get {
 				if (_abi_info == null)

@@ -9,7 +9,7 @@ namespace WebKit {
 		/// <summary>
 		/// Wraps a native doctype node. Its class layout is DOMNode's, copied once on first access.
 		/// </summary>
-		static new GLib.AbiStruct _class_abi = null;
+		static GLib.AbiStruct _class_abi = null;
 		public static new GLib.AbiStruct class_abi {
 			get {
 				if (_class_abi == null)
@@ -124,7 +124,7 @@ namespace WebKit {
 		/// <summary>
 		/// The instance layout mirrors DOMNode with no added fields.
 		/// </summary>
-		static new GLib.AbiStruct _abi_info = null;
+		static GLib.AbiStruct _abi_info = null;
 		public static new GLib.AbiStruct abi_info {
 			get {
 				if (_abi_info == null)
