@@ -60,8 +60,8 @@ namespace WebKit {
 		/// </summary>
 		public WebKit.DOMDOMPlugin EnabledPlugin { 
 			get {
-				WebKit.DOMDOMPlugin theRet = GLib.Object.GetObject(webkit_dom_dom_mime_type_get_enabled_plugin(Handle)) as WebKit.DOMDOMPlugin;
-				return theRet;
+				WebKit.DOMDOMPlugin ret = GLib.Object.GetObject(webkit_dom_dom_mime_type_get_enabled_plugin(Handle)) as WebKit.DOMDOMPlugin;
+				return ret;
 			}
 		}
 

@@ -51,8 +51,8 @@ namespace WebKit {
 		/// </summary>
 		public WebKit.DOMNamedNodeMap Entities { 
 			get {
-				WebKit.DOMNamedNodeMap theRet = GLib.Object.GetObject(webkit_dom_document_type_get_entities(Handle)) as WebKit.DOMNamedNodeMap;
-				return theRet;
+				WebKit.DOMNamedNodeMap ret = GLib.Object.GetObject(webkit_dom_document_type_get_entities(Handle)) as WebKit.DOMNamedNodeMap;
+				return ret;
 			}
 		}
 
@@ -92,8 +92,8 @@ namespace WebKit {
 
 		public WebKit.DOMNamedNodeMap Notations { 
 			get {
-				WebKit.DOMNamedNodeMap theRet = GLib.Object.GetObject(webkit_dom_document_type_get_notations(Handle)) as WebKit.DOMNamedNodeMap;
-				return theRet;
+				WebKit.DOMNamedNodeMap ret = GLib.Object.GetObject(webkit_dom_document_type_get_notations(Handle)) as WebKit.DOMNamedNodeMap;
+				return ret;
 			}
 		}
 

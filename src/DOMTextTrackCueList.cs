@@ -37,9 +37,9 @@ namespace WebKit {
 		/// </summary>
 		public WebKit.DOMTextTrackCue GetCueById(string id) {
 			IntPtr native_id = GLib.Marshaller.StringToPtrGStrdup (id);
-			WebKit.DOMTextTrackCue raw_ret = GLib.Object.GetObject(webkit_dom_text_track_cue_list_get_cue_by_id(Handle, native_id)) as WebKit.DOMTextTrackCue;
+			WebKit.DOMTextTrackCue ret = GLib.Object.GetObject(webkit_dom_text_track_cue_list_get_cue_by_id(Handle, native_id)) as WebKit.DOMTextTrackCue;
 			GLib.Marshaller.Free (native_id);
-			return raw_ret;
+			return ret;
 		}
 
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]

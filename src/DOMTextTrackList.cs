@@ -51,9 +51,9 @@ namespace WebKit {
 		/// </summary>
 		public WebKit.DOMTextTrack GetTrackById(string id) {
 			IntPtr native_id = GLib.Marshaller.StringToPtrGStrdup (id);
-			WebKit.DOMTextTrack raw_ret = GLib.Object.GetObject(webkit_dom_text_track_list_get_track_by_id(Handle, native_id)) as WebKit.DOMTextTrack;
+			WebKit.DOMTextTrack ret = GLib.Object.GetObject(webkit_dom_text_track_list_get_track_by_id(Handle, native_id)) as WebKit.DOMTextTrack;
 			GLib.Marshaller.Free (native_id);
-			return raw_ret;
+			return ret;
 		}
 
 		[UnmanagedFunctionPointer (CallingConvention.Cdecl)]
