@@ -7,7 +7,7 @@ namespace WebKit {
 		/// <summary>
 		/// Wraps an existing native document pointer; no new native object is created.
 		/// </summary>
-		public DOMDocument(nint raw) : base(raw) { }
+		public DOMDocument(IntPtr raw) : base(raw) { }
 
 		/// <summary>
 		/// Used by subclasses. It starts from a zero handle and then creates a fresh native

@@ -78,8 +78,8 @@ namespace WebKit {
 			get {
 				// The native function returns a pointer-sized integer, which is widened to long
 				// here.
-				long raw_ret = (long) webkit_dom_html_base_font_element_get_size(Handle);
-				long ret = raw_ret;
+				IntPtr raw_ret = webkit_dom_html_base_font_element_get_size(Handle);
+				long ret = (long) raw_ret;
 				return ret;
 			}
 			set {
