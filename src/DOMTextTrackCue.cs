@@ -61,7 +61,7 @@ namespace WebKit {
 				// The native setter takes a C string, so the value is copied into GLib-allocated
 				// memory owned by this setter.
 				IntPtr native_value = GLib.Marshaller.StringToPtrGStrdup (value);
-						IntPtr error = IntPtr.Zero;
+				IntPtr error = IntPtr.Zero;
 				webkit_dom_text_track_cue_set_align (Handle, native_value, out error);
 				// Freed before the error check so the copy is released whether or not the setter
 				// goes on to throw.
@@ -352,7 +352,7 @@ namespace WebKit {
 			}
 			set {
 				IntPtr native_value = GLib.Marshaller.StringToPtrGStrdup (value);
-						IntPtr error = IntPtr.Zero;
+				IntPtr error = IntPtr.Zero;
 				webkit_dom_text_track_cue_set_vertical (Handle, native_value, out error);
 				GLib.Marshaller.Free (native_value);
 				if (error != IntPtr.Zero) throw new GLib.GException (error);

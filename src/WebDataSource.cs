@@ -102,10 +102,10 @@ namespace WebKit {
 		delegate bool d_webkit_web_data_source_is_loading(IntPtr raw);
 
 
-	        /// <summary>
-	        /// Runs once, before the first instance or static member of this type is used.
-	        /// </summary>
-	        static WebDataSource ()
+		/// <summary>
+		/// Runs once, before the first instance or static member of this type is used.
+		/// </summary>
+		static WebDataSource ()
 		{
 			GtkSharp.WebkitGtkSharp.ObjectManager.Initialize ();
 		}

@@ -13,11 +13,11 @@ namespace WebKit {
 	public class WebDatabase : GLib.Object {
 		public WebDatabase(IntPtr raw) : base(raw) {}
 
-	        /// <summary>
-	        /// Each entry point is resolved once, during type initialization, from the loaded
-	        /// WebKit library. Static field initializers run before the static constructor below.
-	        /// </summary>
-	        static d_webkit_web_database_get_display_name webkit_web_database_get_display_name = FuncLoader.LoadFunction<d_webkit_web_database_get_display_name>(FuncLoader.GetProcAddress(GLibrary.Load(Library.Webkit), "webkit_web_database_get_display_name"));
+		/// <summary>
+		/// Each entry point is resolved once, during type initialization, from the loaded
+		/// WebKit library. Static field initializers run before the static constructor below.
+		/// </summary>
+		static d_webkit_web_database_get_display_name webkit_web_database_get_display_name = FuncLoader.LoadFunction<d_webkit_web_database_get_display_name>(FuncLoader.GetProcAddress(GLibrary.Load(Library.Webkit), "webkit_web_database_get_display_name"));
 
 		/// <summary>
 		/// Cdecl matches the C export convention. Each delegate signature must match its native
@@ -62,10 +62,10 @@ namespace WebKit {
 		delegate void d_webkit_web_database_remove(IntPtr raw);
 
 
-	        /// <summary>
-	        /// Runs once, before the first instance or static member of this type is used.
-	        /// </summary>
-	        static WebDatabase ()
+		/// <summary>
+		/// Runs once, before the first instance or static member of this type is used.
+		/// </summary>
+		static WebDatabase ()
 		{
 			GtkSharp.WebkitGtkSharp.ObjectManager.Initialize ();
 		}
