@@ -4,7 +4,7 @@ using WebKit;
 
 /// <summary>
 /// Does the host's part for one document through the stand-in engine's host calls, then creates
-/// nodes (job 1), reads the document's properties (job 2) and sets element attributes (job 10).
+/// nodes, reads the document's properties and sets element attributes.
 /// </summary>
 static class Program {
 	[UnmanagedFunctionPointer (CallingConvention.Cdecl)]

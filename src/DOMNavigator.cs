@@ -31,10 +31,6 @@ namespace WebKit {
 			GtkSharp.WebkitGtkSharp.ObjectManager.Initialize ();
 		}
 
-#region Generated Constructors and Factories
-
-#endregion
-
 		/// <summary>
 		/// Cdecl matches the calling convention of the exported C functions. Each delegate
 		/// signature must mirror its native prototype exactly, or the stack and return values are
